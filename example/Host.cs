@@ -62,7 +62,7 @@ public static class Host
     {
         Text t => $": \"{t.text?.Replace("\n", " ")}\"",
         SpriteRenderer s => $": sprite {s.sprite}",
-        GUITexture g => $": texture {g.texture} at ({g.pixelInset.x}, {g.pixelInset.y})",
+        GUITexture g => $": texture {g.texture} at ({g.pixelInset.x}, {g.pixelInset.y + 0})",
         Light l => $": light {l.color}",
         Renderer r => $": colour {r.material.color}",
         _ => "",
