@@ -34,10 +34,6 @@ public class PlayerScript : MonoBehaviour
         myRigidBody = gameObject.GetComponent<Rigidbody>();
         visitors = (BarVisitor[])FindObjectsOfType(typeof(BarVisitor));
 
-        // This first random pick is later overwritten in Start, so two patrons can end up wanting
-        // beer.
-        visitors[Random.Range(0, visitors.Length)].WantsBeer = true;
-
         beerOfPlayer = transform.FindChild("Beer").gameObject;
         beerOfPlayer.SetActive(false);   //Initial state
 
@@ -109,10 +105,6 @@ public class PlayerScript : MonoBehaviour
 
             beerOfPlayer.SetActive(false);
             collision.gameObject.GetComponent<BarVisitor>().WantsBeer = false;
-            // Two random picks each get WantsBeer, so more than one patron may want beer; only the
-            // last gets the bobbing marker.
-            currentBeerWanter = visitors[Random.Range(0, visitors.Length)];
-            currentBeerWanter.WantsBeer = true;
 			currentBeerWanter = visitors[Random.Range(0, visitors.Length)];
             currentBeerWanter.WantsBeer = true;
 			currentBeerWanter.createBeer();

@@ -45,14 +45,15 @@ public class RoomTests
         Assert.True(beer.activeSelf);
 
         Transform marker = Tagged("beerObj");
-        var wanter = All<BarVisitor>().OrderBy(v => Distance(v.transform.position + Vector3.up, marker.position)).First();
+        var wanter = All<BarVisitor>().Single(v => v.WantsBeer);
+        Assert.Same(wanter, All<BarVisitor>().OrderBy(v => Distance(v.transform.position + Vector3.up, marker.position)).First());
         Tagged("Player").position = wanter.transform.position;
         Host.Execute("run 1");
         Assert.Equal(1, GameOverScreenLogic.score);
         Assert.False(beer.activeSelf);
 
         Host.Execute("run 30");
-        var next = All<BarVisitor>().OrderBy(v => Distance(v.transform.position, marker.position)).First();
+        var next = All<BarVisitor>().Single(v => v.WantsBeer);
         Vector3 above = marker.position - next.transform.position;
         Assert.True(Math.Abs(above.x) + Math.Abs(above.z) < 0.2f && above.y > 0.75f && above.y < 1.45f);
         Host.Execute("run 1");
