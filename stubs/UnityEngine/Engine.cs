@@ -16,13 +16,14 @@ namespace UnityEngine
         // Takes a built object and its children out of the scene: it gets no messages and no Find sees it.
         public static T Prefab<T>(T prefab) where T : Component
         {
-            void Remove(Transform t)
-            {
-                objects.Remove(t.gameObject);
-                t.children.ForEach(Remove);
-            }
             Remove(prefab.transform);
             return prefab;
+        }
+
+        static void Remove(Transform t)
+        {
+            objects.Remove(t.gameObject);
+            t.children.ForEach(Remove);
         }
 
         // The components of the scene's active objects.
@@ -48,7 +49,10 @@ namespace UnityEngine
                 foreach (var c in Live().OfType<MonoBehaviour>().Where(c => c.started)) Send(c, message);
             Physics();
             foreach (var o in destroyed.OfType<GameObject>())
-                Prefab(o.transform).transform.parent = null;
+            {
+                Remove(o.transform);
+                o.transform.parent = null;
+            }
             destroyed.Clear();
             if (SceneManager.pending != null)
             {
