@@ -36,10 +36,10 @@ public static class Host
                 Input.held.Clear();
                 break;
             case "click" when words.Length == 2:
-                var target = Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Component>())
-                    .FirstOrDefault(c => c.GetType().GetMethod(rest, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) != null);
-                if (target == null) Console.WriteLine($"No button calls {rest} here.");
-                else target.GetType().GetMethod(rest).Invoke(target, null);
+                var button = Engine.Live().Select(c => (script: c, method: c.GetType().GetMethod(rest, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)))
+                    .FirstOrDefault(b => b.method != null);
+                if (button.method == null) Console.WriteLine($"No button calls {rest} here.");
+                else button.method.Invoke(button.script, null);
                 break;
             case "gui" when words.Length > 1:
                 GUI.clicked = rest;

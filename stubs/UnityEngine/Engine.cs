@@ -27,7 +27,7 @@ namespace UnityEngine
         }
 
         // The components of the scene's active objects.
-        internal static IEnumerable<Component> Live() =>
+        public static IEnumerable<Component> Live() =>
             objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList();
 
         // Calls the script's method of that name, whatever its access.
