@@ -48,7 +48,7 @@ public static class Host
                 break;
             case "look":
                 Console.WriteLine(SceneManager.activeScene);
-                foreach (var o in Engine.objects.Where(o => o.activeInHierarchy))
+                foreach (var o in Engine.Active())
                     Console.WriteLine($"  {o.name} [{o.tag}] at {o.transform.position}{Shows(o)}");
                 break;
             default:

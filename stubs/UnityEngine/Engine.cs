@@ -26,9 +26,9 @@ namespace UnityEngine
             t.children.ForEach(Remove);
         }
 
-        // The components of the scene's active objects.
-        public static IEnumerable<Component> Live() =>
-            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList();
+        // The scene's active objects, and their components.
+        public static IEnumerable<GameObject> Active() => objects.Where(o => o.activeInHierarchy);
+        public static IEnumerable<Component> Live() => Active().SelectMany(o => o.components).ToList();
 
         // Calls the script's method of that name, whatever its access.
         static void Send(Component c, string message, params object[] args) =>

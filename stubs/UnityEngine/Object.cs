@@ -86,9 +86,8 @@ namespace UnityEngine
         public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
         public T[] GetComponents<T>() where T : Component => components.OfType<T>().ToArray();
 
-        static IEnumerable<GameObject> Active() => Engine.objects.Where(o => o.activeInHierarchy);
-        public static GameObject Find(string name) => Active().FirstOrDefault(o => o.name == name);
-        public static GameObject FindGameObjectWithTag(string tag) => Active().FirstOrDefault(o => o.tag == tag);
+        public static GameObject Find(string name) => Engine.Active().FirstOrDefault(o => o.name == name);
+        public static GameObject FindGameObjectWithTag(string tag) => Engine.Active().FirstOrDefault(o => o.tag == tag);
     }
 
     public class Component : Object
