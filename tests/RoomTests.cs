@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 5 to 12: the game in the Room, played from the start screen as a user would.
+// The game in the Room, played from the start screen as a user would.
 public class RoomTests
 {
     public RoomTests()

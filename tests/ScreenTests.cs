@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Jobs 1 to 4: the three screens and Escape, played through typed commands as a user would.
+// The three screens and Escape, played through typed commands as a user would.
 public class ScreenTests
 {
     public ScreenTests() => Host.Begin();
