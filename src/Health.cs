@@ -31,7 +31,7 @@ public class Health : MonoBehaviour
 		
         // Integer division drops any remainder, e.g. startHealth 60 with healthPerHeart 25 gives 2
         // hearts; healthPerHeart must not be zero.
-        AddHearts((int)startHealth/healthPerHeart); // Adds amount of hearts corresponding to the start health to the player.
+        AddHearts(startHealth/healthPerHeart); // Adds amount of hearts corresponding to the start health to the player.
 	}
 	
     // Method for adding hearts to the GUI, with 'n' being the amount of hearts to add.

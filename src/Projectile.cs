@@ -63,7 +63,7 @@ public class Projectile : MonoBehaviour
         {
             var diff = rightTransform.position - leftTransform.position;
             // where on the path are we?
-            float currentPosLine = ((float)i) / (float)(lineRenderer.numPositions - 1);
+            float currentPosLine = (float)i / (lineRenderer.numPositions - 1);
             // where should the point be?
             var currentPos = leftTransform.position + diff * currentPosLine;
             // move the line renderer point to that place
