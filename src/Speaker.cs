@@ -50,7 +50,7 @@ public class Speaker : MonoBehaviour
                 break;
             case 2:
                 // Level 2 fires the two side emitters instead of the middle one.
-                leftEmitter.setStats(20, 7, 1.1f, 3); ;
+                leftEmitter.setStats(20, 7, 1.1f, 3);
                 middleEmitter.setStats(0,  0,   0,  10);
                 rightEmitter.setStats(20, 7, 1.1f, 3);
                 break;

@@ -53,7 +53,7 @@ public class Spotlight : MonoBehaviour
                 spotlight.color = colors[nextColor];
                 currentColor = nextColor;
                 // Wraps to 0 past the last colour so the cycle loops.
-                nextColor = (nextColor+ 1 >= colors.Length)?nextColor = 0:nextColor+1;
+                nextColor = (nextColor+ 1 >= colors.Length)?0:nextColor+1;
                 progress = 0f;
             }
             else
