@@ -37,9 +37,6 @@ public class PlayerScript : MonoBehaviour
         beerOfPlayer = transform.FindChild("Beer").gameObject;
         beerOfPlayer.SetActive(false);   //Initial state
 
-
-        myRigidBody = gameObject.GetComponent<Rigidbody>();
-        visitors = (BarVisitor[])FindObjectsOfType(typeof(BarVisitor));
         // Throws if the scene has no BarVisitor.
         currentBeerWanter = visitors[Random.Range(0, visitors.Length)];
         currentBeerWanter.WantsBeer = true;
