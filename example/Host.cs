@@ -57,7 +57,7 @@ public static class Host
         }
     }
 
-    // What an object shows a player.
+    // What an object shows a player; "+ 0" prints a first row's -0 inset as 0.
     static string Shows(GameObject o) => string.Concat(o.GetComponents<Component>().Select(c => c switch
     {
         Text t => $": \"{t.text?.Replace("\n", " ")}\"",

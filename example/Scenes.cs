@@ -118,7 +118,7 @@ public static class Scenes
         health.healthPerHeart = 25;
         health.maxHeartsOnRow = 2;
         health.heartImages = new Texture[5];
-        for (int i = 0; i < 5; i++) health.heartImages[i] = new Texture { name = "heart" + i };
+        for (int i = 0; i < health.heartImages.Length; i++) health.heartImages[i] = new Texture { name = "heart" + i };
         Make("Test").AddComponent<Test>().health = health;
     }
 }

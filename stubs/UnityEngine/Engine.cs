@@ -64,9 +64,10 @@ namespace UnityEngine
 
         static void Physics()
         {
-            foreach (var body in Live().OfType<Rigidbody>())
+            var live = Live();
+            foreach (var body in live.OfType<Rigidbody>())
                 body.transform.position += body.velocity * Time.deltaTime;
-            var colliders = Live().OfType<Collider>().ToList();
+            var colliders = live.OfType<Collider>().ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
